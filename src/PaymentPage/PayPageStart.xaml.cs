@@ -40,7 +40,7 @@ namespace DravoTec.PaymentPage
             Hash hash = new Hash();
             signatureValue = hash.GetMD5(signatureValue);
 
-            var request = new HttpRequestMessage(HttpMethod.Post, "https://auth.robokassa.ru/Merchant/Indexjson.aspx");
+            var request = new HttpRequestMessage(HttpMethod.Post, (Environment.GetEnvironmentVariable("DRAVOTEC_PAYMENT") ?? "https://auth.robokassa.ru") + "/Merchant/Indexjson.aspx");
             request.Content = new StringContent("MerchantLogin=YOUR_MERCHANT_LOGIN" +
                 "&OutSum=" + Cost +
                 "&SignatureValue=" + signatureValue +
@@ -91,7 +91,7 @@ namespace DravoTec.PaymentPage
 
             JToken result = jObject["invoiceID"];
 
-            System.Diagnostics.Process.Start("https://auth.robokassa.ru/Merchant/Index/" + result.ToString());
+            System.Diagnostics.Process.Start((Environment.GetEnvironmentVariable("DRAVOTEC_PAYMENT") ?? "https://auth.robokassa.ru") + "/Merchant/Index/" + result.ToString());
         }
 
         [Obsolete]
