@@ -29,8 +29,8 @@ namespace DravoTec
 
             NavigationPage.SetHasNavigationBar(this, false);
 
-            object NumberOfRightAnswer = "";
-            if (!Application.Current.Properties.TryGetValue("NumberOfRightAnswer", out NumberOfRightAnswer))
+            object StoredReadingProgress = "";
+            if (!Application.Current.Properties.TryGetValue("ReadingProgress", out StoredReadingProgress))
             {
                 Application.Current.Properties.Remove("ReadingProgress");
                 Application.Current.Properties.Add("ReadingProgress", ReadingProgress);
@@ -203,6 +203,8 @@ namespace DravoTec
                     }
                 }
                 ManualsIsReading = new string(SendString);
+                Application.Current.Properties.Remove("ManualsIsReadString");
+                Application.Current.Properties.Add("ManualsIsReadString", ManualsIsReading);
 
             }
             catch (Exception err)
