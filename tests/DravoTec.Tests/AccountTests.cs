@@ -1,0 +1,125 @@
+using System;
+using System.IO;
+using System.Text.RegularExpressions;
+using DravoTec.Data;
+using Xamarin.Forms;
+using Xunit;
+
+namespace DravoTec.Tests
+{
+    public class AccountTests : Session
+    {
+        [Fact]
+        public void Start_ShowsTheWelcomePage()
+        {
+            Assert.IsType<MainPage>(((NavigationPage)Host.App.MainPage).CurrentPage);
+            Assert.Contains("\"Добро пожаловать!\"", Host.Render());
+            Assert.Equal("Начать", Text("StartButton"));
+        }
+
+        [Fact]
+        public void AutoLogin_WithASavedLogin_OpensTheAccount()
+        {
+            SignIn();
+            Assert.Equal("Иванов Иван Иванович", Text("NameOfStudent"));
+        }
+
+        void OpenRegistration()
+        {
+            Host.Tap("StartButton");
+            Assert.Equal("RegistrationFirstStep", PageName);
+        }
+
+        void FillForm(string surname, string mail, string password, string repeat)
+        {
+            Host.Type("Surname", surname);
+            Host.Type("Name", "Иван");
+            Host.Type("MiddleName", "Иванович");
+            Host.Type("Mail", mail);
+            Host.Type("Password", password);
+            Host.Type("RepeatPassword", repeat);
+        }
+
+        void RegisterWithTheMailedCode()
+        {
+            FillForm("Иванов", Email, Password, Password);
+            Host.Check("CheckBoxPrivace");
+            Host.Check("CheckBoxUserAgreement");
+            Host.Tap("RegistrationButton");
+            Assert.Equal("MailAccess", PageName);
+            Match code = null;
+            Assert.True(Host.WaitFor(() => (code = Regex.Match(File.ReadAllText(Environment.GetEnvironmentVariable("DRAVOTEC_MAIL_LOG")),
+                "To: " + Regex.Escape(Email) + "[^$]*?: (\\d{5})\\s")).Success));
+            Host.Type("FieldToMailCode", "00000");
+            Assert.Equal("MailAccess", PageName);
+            Host.Type("FieldToMailCode", code.Groups[1].Value);
+        }
+
+        [Fact]
+        public void Registration_TheMailedCodeCreatesTheUser()
+        {
+            OpenRegistration();
+            RegisterWithTheMailedCode();
+
+            Assert.Equal("Аккаунт был создан", AnswerAlert());
+            Assert.Equal("AccountEntrance", PageName);
+            Assert.Empty(Host.Errors);
+            Assert.Equal("Иван Иванов Иванович " + Password, Column("Name") + " " + Column("Surname") + " " + Column("MiddleName") + " " + Column("Password"));
+            Assert.Equal("False 00000000000 0 000000000000000000000000000000 False ", string.Join(" ", Column("Pay"), Column("ReadTheManuals"),
+                Column("NumberOfRightAnswers"), Column("ExamList"), Column("SPay"), Column("TheoryInvoice")));
+        }
+
+        [Fact]
+        public void Registration_ARegisteredAddressIsRefused()
+        {
+            AddUser();
+            OpenRegistration();
+            RegisterWithTheMailedCode();
+
+            Assert.Equal("Проверьте правильность введённой электронной почты, такая почта уже существует", AnswerAlert());
+            Assert.Equal(1L, Sql("SELECT COUNT(*) FROM users WHERE Email = @p0", Email));
+        }
+
+        [Fact]
+        public void RegistrationForm_EachMistakeGivesItsAlert()
+        {
+            OpenRegistration();
+            Host.Tap("RegistrationButton");
+            Assert.Equal("Заполните все поля!", AnswerAlert());
+            FillForm("Иванов", "ivanov@mail.ru", "1234567", "1234567");
+            Host.Tap("RegistrationButton");
+            Assert.Equal("Длинна пароля должна быть минимум 8 символов", AnswerAlert());
+            FillForm("Иванов", "ivanov@mail", Password, Password);
+            Host.Tap("RegistrationButton");
+            Assert.Equal("Такой электронной почты не существует!", AnswerAlert());
+            FillForm("Иванов", "ivanov@mail.ru", Password, "87654321");
+            Host.Tap("RegistrationButton");
+            Assert.Equal("Пароли должны совподать!", AnswerAlert());
+            FillForm("Иванов", "ivanov@mail.ru", Password, Password);
+            Host.Check("CheckBoxPrivace");
+            Host.Tap("RegistrationButton");
+            Assert.StartsWith("Для регистрации необходимо принять условия", AnswerAlert());
+            Assert.Equal("RegistrationFirstStep", PageName);
+        }
+
+        [Fact]
+        public void Login_OpensTheAccountAndSavesTheLogin()
+        {
+            AddUser();
+            OpenRegistration();
+            Host.Tap("IHaveAccountButton");
+            Host.Tap("RegistrationButton");
+            Assert.Equal("RegistrationFirstStep", PageName);
+            Host.Tap("IHaveAccountButton");
+            Host.Type("mEmail", Email);
+            Host.Tap("EnterButton");
+            Assert.Equal("Заполните все поля!", AnswerAlert());
+
+            Host.Type("mPassword", Password);
+            Host.Tap("EnterButton");
+            Assert.Equal("PersonalAccounting", PageName);
+            Assert.Equal("Иванов Иван Иванович", Text("NameOfStudent"));
+            Assert.Equal(Email, IsolatedStorageWork.LoadDataFromStorage("Email"));
+        }
+    }
+}
