@@ -67,10 +67,10 @@ namespace DravoTec.Host
                 host.Check(words[1]);
             else if (words[0] == "back")
                 host.Back();
-            else if (words[0] != "show")
-                Console.WriteLine(Help);
-            if (words[0] == "show")
+            else if (words[0] == "show")
                 shown = null;
+            else
+                Console.WriteLine(Help);
         }
     }
 }
