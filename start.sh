@@ -4,4 +4,4 @@ set -e
 cd "$(dirname "$0")"
 source ./setup.sh
 dotnet build stubs/Host -nologo -v q >/dev/null
-LD_PRELOAD=$URL_OPENER exec mono stubs/Host/bin/Debug/net48/DravoTec.Host.exe
+exec mono stubs/Host/bin/Debug/net48/DravoTec.Host.exe

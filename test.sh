@@ -4,4 +4,4 @@ set -e
 cd "$(dirname "$0")"
 source ./setup.sh
 dotnet build -nologo
-LD_PRELOAD=$URL_OPENER dotnet test --no-build -nologo
+dotnet test --no-build -nologo

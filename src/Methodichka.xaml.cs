@@ -112,57 +112,57 @@ namespace DravoTec
         #region Event
         private void Chapter_1_7_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-1-7.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-1-7.pdf"));
             ChangeButtonCollorDB(0, true);
         }
         private void Chapter_8_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-8.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-8.pdf"));
             ChangeButtonCollorDB(1, true);
         }
         private void Chapter_9_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-9.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-9.pdf"));
             ChangeButtonCollorDB(2, true);
         }
         private void Chapter_10_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-10.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-10.pdf"));
             ChangeButtonCollorDB(3, true);
         }
         private void Chapter_11_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-11.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-11.pdf"));
             ChangeButtonCollorDB(4, true);
         }
         private void Chapter_12_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-12.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-12.pdf"));
             ChangeButtonCollorDB(5, true);
         }
         private void Chapter_13_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-13.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-13.pdf"));
             ChangeButtonCollorDB(6, true);
         }
         private void Chapter_14_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-14.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-14.pdf"));
             ChangeButtonCollorDB(7, true);
         }
         private void Chapter_15_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-15.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-15.pdf"));
             ChangeButtonCollorDB(8, true);
         }
         private void Chapter_16_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-16.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-16.pdf"));
             ChangeButtonCollorDB(9, true);
         }
         private void Chapter_17_Clicked(object sender, EventArgs e)
         {
-            Process.Start("https://manuals.example/docs/chapter-17.pdf");
+            Device.OpenUri(new Uri("https://manuals.example/docs/chapter-17.pdf"));
             ChangeButtonCollorDB(10, true);
         }
         private async void ToTest_CLicked(object sender, EventArgs e)

@@ -66,44 +66,44 @@ namespace DravoTec
         [Obsolete]
         void ButtonLesson_Click1(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/4oLEKybbtQc");
-            // Progress is recorded only after Process.Start returns. If it throws, the lesson is
+            Device.OpenUri(new Uri("https://youtu.be/4oLEKybbtQc"));
+            // Progress is recorded only after Device.OpenUri returns. If it throws, the lesson is
             // not marked.
             LessonIsViewed(1);
         }
         void ButtonLesson_Click2(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/Z6JXGshiLVs");
+            Device.OpenUri(new Uri("https://youtu.be/Z6JXGshiLVs"));
             LessonIsViewed(2);
         }
         void ButtonLesson_Click3(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/XMmSrrbFFmw");
+            Device.OpenUri(new Uri("https://youtu.be/XMmSrrbFFmw"));
             LessonIsViewed(3);
         }
         void ButtonLesson_Click4(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/ZWdf4gPStkI");
+            Device.OpenUri(new Uri("https://youtu.be/ZWdf4gPStkI"));
             LessonIsViewed(4);
         }
         void ButtonLesson_Click5(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/kuArCZ79B1k");
+            Device.OpenUri(new Uri("https://youtu.be/kuArCZ79B1k"));
             LessonIsViewed(5);
         }
         void ButtonLesson_Click6(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/X-yuN9dcZps");
+            Device.OpenUri(new Uri("https://youtu.be/X-yuN9dcZps"));
             LessonIsViewed(6);
         }
         void ButtonLesson_Click7(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/LYtFBY71Hm4");
+            Device.OpenUri(new Uri("https://youtu.be/LYtFBY71Hm4"));
             LessonIsViewed(7);
         }
         void ButtonLesson_Click8(object sender, EventArgs e)
         {
-            Process.Start("https://youtu.be/mmdKGyZGz9c");
+            Device.OpenUri(new Uri("https://youtu.be/mmdKGyZGz9c"));
             LessonIsViewed(8);
 
         }

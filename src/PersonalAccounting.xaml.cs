@@ -110,7 +110,7 @@ namespace DravoTec
 		}
 		private void AboutUsClick(object sender, EventArgs e)
 		{
-			System.Diagnostics.Process.Start("https://training-center.example/");
+			Device.OpenUri(new Uri("https://training-center.example/"));
 		}
 
 		[Obsolete]

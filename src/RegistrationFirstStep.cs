@@ -36,7 +36,7 @@ namespace DravoTec
         }
         private void BattonUserAgreement_click(System.Object sender, System.EventArgs e)
         {
-            System.Diagnostics.Process.Start(@"https://docs.example/AppDocs/userAgreement.pdf");
+            Device.OpenUri(new Uri(@"https://docs.example/AppDocs/userAgreement.pdf"));
         }
         private async void RegistrationButton_Click(System.Object sender, System.EventArgs e)
         {

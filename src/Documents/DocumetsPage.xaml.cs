@@ -25,25 +25,25 @@ namespace DravoTec.Documents
 
         private void DocumentOnTheProvisionOfServices_OnClick(object sender, EventArgs e)
         {
-            // Each handler passes one fixed address to Process.Start. This one is .docx like
+            // Each handler passes one fixed address to Device.OpenUri. This one is .docx like
             // Requisites; the others are .pdf.
-            Process.Start("https://docs-portal.example/AppDocs/Contract.docx");
+            Device.OpenUri(new Uri("https://docs-portal.example/AppDocs/Contract.docx"));
         }
         private void RefundInformation_OnClick(object sender, EventArgs e)
         {
-            Process.Start("https://docs-portal.example/AppDocs/RefundInformation.pdf");
+            Device.OpenUri(new Uri("https://docs-portal.example/AppDocs/RefundInformation.pdf"));
         }
         private void UserAgreement_OnClick(object sender, EventArgs e)
         {
-            Process.Start("https://docs-portal.example/AppDocs/userAgreement.pdf");
+            Device.OpenUri(new Uri("https://docs-portal.example/AppDocs/userAgreement.pdf"));
         }
         private void Requisites_OnClick(object sender, EventArgs e)
         {
-            Process.Start("https://docs-portal.example/AppDocs/detailsOfCompany.docx");
+            Device.OpenUri(new Uri("https://docs-portal.example/AppDocs/detailsOfCompany.docx"));
         }
         private void privacyPolicy_OnClick(object sender, EventArgs e)
         {
-            Process.Start("https://docs-portal.example/AppDocs/privacyPolicy.pdf");
+            Device.OpenUri(new Uri("https://docs-portal.example/AppDocs/privacyPolicy.pdf"));
         }
     }
 }

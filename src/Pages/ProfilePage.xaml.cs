@@ -51,7 +51,7 @@ namespace DravoTec.Pages
             try
             {
                 var url = $"https://web.whatsapp.com/send?phone=+70000000000";
-                System.Diagnostics.Process.Start(url);
+                Device.OpenUri(new Uri(url));
             }
             catch (Exception ex)
             {

@@ -91,7 +91,7 @@ namespace DravoTec.PaymentPage
 
             JToken result = jObject["invoiceID"];
 
-            System.Diagnostics.Process.Start((Environment.GetEnvironmentVariable("DRAVOTEC_PAYMENT") ?? "https://auth.robokassa.ru") + "/Merchant/Index/" + result.ToString());
+            Device.OpenUri(new Uri((Environment.GetEnvironmentVariable("DRAVOTEC_PAYMENT") ?? "https://auth.robokassa.ru") + "/Merchant/Index/" + result.ToString()));
         }
 
         [Obsolete]

@@ -1,9 +1,10 @@
 // Stand-in for the Xamarin.Forms platform (no Android, iOS, WPF or GTK platform runs here).
 // It does the platform's part only: platform services, system resources, a main-thread queue,
-// showing the current page as text, delivering taps, typed text, checks, back and alert answers.
+// opening URIs, showing the current page as text, delivering taps, typed text, checks, back and alert answers.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -182,7 +183,8 @@ namespace DravoTec.Host
         public SizeRequest GetNativeSize(VisualElement view, double widthConstraint, double heightConstraint) => throw new NotSupportedException();
         public Task<Stream> GetStreamAsync(Uri uri, CancellationToken cancellationToken) => throw new NotSupportedException();
         public IIsolatedStorageFile GetUserStoreForApplication() => throw new NotSupportedException();
-        public void OpenUriAction(Uri uri) => throw new NotSupportedException();
+        // Opening a URI: the desktop's opener ($BROWSER, else xdg-open) gets it as its argument
+        public void OpenUriAction(Uri uri) => Process.Start(new ProcessStartInfo(Environment.GetEnvironmentVariable("BROWSER") ?? "xdg-open", uri.OriginalString) { UseShellExecute = false });
         public void QuitApplication() => throw new NotSupportedException();
         public void StartTimer(TimeSpan interval, Func<bool> callback) => throw new NotSupportedException();
 

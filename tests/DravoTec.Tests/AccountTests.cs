@@ -100,6 +100,8 @@ namespace DravoTec.Tests
             Host.Tap("RegistrationButton");
             Assert.StartsWith("Для регистрации необходимо принять условия", AnswerAlert());
             Assert.Equal("RegistrationFirstStep", PageName);
+            Host.Tap("BattonUserAgreement");
+            Assert.True(Browsed("https://docs.example/AppDocs/userAgreement.pdf"));
         }
 
         [Fact]

@@ -69,6 +69,9 @@ namespace DravoTec.Tests
                 Assert.Equal("Приобретено", Text(name));
                 Assert.False(Host.Find<Button>(name).IsEnabled);
             }
+            Host.Tap("IHaveQustion2");
+            Assert.True(Browsed("https://web.whatsapp.com/send?phone=+70000000000"));
+            Assert.Equal("PersonalAccounting", PageName);
         }
 
         [Fact]
