@@ -76,34 +76,17 @@ namespace DravoTec
 
                 if (table.Rows.Count > 0)
                 {
-                    object NameOfUser = "";
-                    object ManualsIsReadString = "";
-                    object ExamListWithEvents = "";
-                    object UserPay = "";
-                    object UserSPay = "";
-                    if (Application.Current.Properties.TryGetValue("NameOfUser", out NameOfUser) == false)
-                    {
-                        Application.Current.Properties.Add("NameOfUser", NameLocal);
-                    }
-                    if (Application.Current.Properties.TryGetValue("ManualsIsReadString", out ManualsIsReadString) == false)
-                    {
-                        Application.Current.Properties.Add("ManualsIsReadString", ManualsIsReadLocal);
-                    }
-                    if (Application.Current.Properties.TryGetValue("ExamList", out ExamListWithEvents) == false)
-                    {
-                        Application.Current.Properties.Remove("ExamList");
-                        Application.Current.Properties.Add("ExamList", ExamListLocal);
-                    }
-                    if (Application.Current.Properties.TryGetValue("UserPay", out UserPay) == false)
-                    {
-                        Application.Current.Properties.Remove("UserPay");
-                        Application.Current.Properties.Add("UserPay", SuccessLabel);
-                    }
-                    if (Application.Current.Properties.TryGetValue("UserSPay", out UserSPay) == false)
-                    {
-                        Application.Current.Properties.Remove("UserSPay");
-                        Application.Current.Properties.Add("UserSPay", SuccessLabelSPay);
-                    }
+                    Application.Current.Properties.Remove("NameOfUser");
+                    Application.Current.Properties.Add("NameOfUser", NameLocal);
+                    Application.Current.Properties.Remove("ManualsIsReadString");
+                    Application.Current.Properties.Add("ManualsIsReadString", ManualsIsReadLocal);
+                    Application.Current.Properties.Remove("ExamList");
+                    Application.Current.Properties.Add("ExamList", ExamListLocal);
+                    Application.Current.Properties.Remove("UserPay");
+                    Application.Current.Properties.Add("UserPay", SuccessLabel);
+                    Application.Current.Properties.Remove("UserSPay");
+                    Application.Current.Properties.Add("UserSPay", SuccessLabelSPay);
+                    Application.Current.Properties.Remove("NumberOfRightAnswer");
                     CheckXML.Check(ExamListWithEventsLocal, 3000);
                     CheckXML.Check(StatisticStudentNamesLocal, 20000);
                     Application.Current.MainPage = new PersonalAccounting();

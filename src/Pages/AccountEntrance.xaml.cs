@@ -130,43 +130,17 @@ namespace DravoTec.Pages
                     try
                     {
 
-                        object SimplData = "";
-
-                        if (!Application.Current.Properties.TryGetValue("NameOfUser", out SimplData))
-                        {
-                            Application.Current.Properties.Add("NameOfUser", mfullName);
-                        }
-
-                        object ManualList = "";
-
-                        
-                        if (!Application.Current.Properties.TryGetValue("ManualsIsReadString", out ManualList))
-                        {
-                            Application.Current.Properties.Add("ManualsIsReadString", ManualsIsReadString);
-                        }
-
-                        object ExamListString = "";
-
-                        if (!Application.Current.Properties.TryGetValue("ExamList", out ExamListString))
-                        {
-                            Application.Current.Properties.Add("ExamList", ExamList);
-                        }
-
-                        object BuyString = "";
-
-                        if (!Application.Current.Properties.TryGetValue("UserPay", out BuyString))
-                        {
-                            Application.Current.Properties.Remove("UserPay");
-                            Application.Current.Properties.Add("UserPay", buy);
-                        }
-
-                        object BuyStringS = "";
-
-                        if (!Application.Current.Properties.TryGetValue("UserSPay", out BuyStringS))
-                        {
-                            Application.Current.Properties.Remove("UserSPay");
-                            Application.Current.Properties.Add("UserSPay", buyS);
-                        }
+                        Application.Current.Properties.Remove("NameOfUser");
+                        Application.Current.Properties.Add("NameOfUser", mfullName);
+                        Application.Current.Properties.Remove("ManualsIsReadString");
+                        Application.Current.Properties.Add("ManualsIsReadString", ManualsIsReadString);
+                        Application.Current.Properties.Remove("ExamList");
+                        Application.Current.Properties.Add("ExamList", ExamList);
+                        Application.Current.Properties.Remove("UserPay");
+                        Application.Current.Properties.Add("UserPay", buy);
+                        Application.Current.Properties.Remove("UserSPay");
+                        Application.Current.Properties.Add("UserSPay", buyS);
+                        Application.Current.Properties.Remove("NumberOfRightAnswer");
 
                         string[] buff = {memail, mpassword};
 

@@ -20,8 +20,12 @@ namespace DravoTec.Tests
         [Fact]
         public void AutoLogin_WithASavedLogin_OpensTheAccount()
         {
+            // What a platform keeps in Properties from an earlier user's session
+            Host.App.Properties.Add("NameOfUser", "Петров Пётр Петрович");
             SignIn();
             Assert.Equal("Иванов Иван Иванович", Text("NameOfStudent"));
+            Host.Tap("AboutUs");
+            Assert.True(Browsed("https://training-center.example/"));
         }
 
         void OpenRegistration()
@@ -122,6 +126,34 @@ namespace DravoTec.Tests
             Assert.Equal("PersonalAccounting", PageName);
             Assert.Equal("Иванов Иван Иванович", Text("NameOfStudent"));
             Assert.Equal(Email, IsolatedStorageWork.LoadDataFromStorage("Email"));
+        }
+
+        [Fact]
+        public void Login_AfterAnotherAccount_ShowsThisAccountsData()
+        {
+            string other = "p" + Email;
+            Sql("INSERT INTO users (Surname, Name, MiddleName, Email, Password, NumberOfRightAnswers) VALUES ('Петров', 'Пётр', 'Петрович', @p0, @p1, 5)", other, Password);
+            AddUser("Pay = 1, NumberOfRightAnswers = 22");
+            OpenRegistration();
+            Host.Tap("IHaveAccountButton");
+            Host.Type("mEmail", other);
+            Host.Type("mPassword", Password);
+            Host.Tap("EnterButton");
+            Host.Tap("Profile");
+            Host.Tap("CheckResult");
+            Assert.Equal("5", Text("YoureRightAnswers"));
+            Host.Back();
+            Host.Back();
+
+            Host.Type("mEmail", Email);
+            Host.Tap("EnterButton");
+            Assert.Equal("Иванов Иван Иванович", Text("NameOfStudent"));
+            Host.Tap("Methodichka");
+            Assert.True(Host.Find<Button>("Chapter_8").IsEnabled);
+            Host.Tap("Profile");
+            Host.Tap("CheckResult");
+            Assert.Equal("22", Text("YoureRightAnswers"));
+            Assert.Equal(22, Column("NumberOfRightAnswers"));
         }
     }
 }
