@@ -144,7 +144,7 @@ namespace DravoTec
 
 		}
 
-		private void ButtonExitClicked(object sender, EventArgs e)
+		private async void ButtonExitClicked(object sender, EventArgs e)
 		{
 			// These keys and the isolated storage are cleared before the process exits, so the
 			// next launch starts logged out.
@@ -152,6 +152,7 @@ namespace DravoTec
 			Application.Current.Properties.Remove("ManualsIsReadString");
 			Data.IsolatedStorageWork.ClearStorage();
 			Application.Current.MainPage = new MainPage();
+			await Application.Current.SavePropertiesAsync();
 			Environment.Exit(0);
 		}
 	}
