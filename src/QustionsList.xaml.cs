@@ -69,6 +69,7 @@ namespace DravoTec
             // Properties.Add throws if the key already exists, so the entry from an earlier
             // instance of this page is removed first. Removing an absent key does nothing.
             Application.Current.Properties.Remove("Answers");
+            MessagingCenter.Unsubscribe<App, int>(Application.Current, "OpenPage");
             if (!HaveAnswers)
             {
                 // The subscription is made only when nothing has been answered yet. The subscriber

@@ -94,6 +94,7 @@ namespace DravoTec
             SavePropertiesAsync(Mail.Text, Password.Text);
             EntryToMailPage();
 
+            MessagingCenter.Unsubscribe<App, int>(Application.Current, "RegistrationPage");
             MessagingCenter.Subscribe<App, int>(Application.Current, "RegistrationPage", (snd,arg) => {
 
                 if(arg == 1)

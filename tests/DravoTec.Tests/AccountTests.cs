@@ -44,28 +44,35 @@ namespace DravoTec.Tests
             Host.Type("RepeatPassword", repeat);
         }
 
-        void RegisterWithTheMailedCode()
+        /// <summary>Registers, going back from the mail page and registering again `taps` - 1 times first.</summary>
+        void RegisterWithTheMailedCode(int taps = 1)
         {
             FillForm("Иванов", Email, Password, Password);
             Host.Check("CheckBoxPrivace");
             Host.Check("CheckBoxUserAgreement");
-            Host.Tap("RegistrationButton");
-            Assert.Equal("MailAccess", PageName);
-            Match code = null;
-            Assert.True(Host.WaitFor(() => (code = Regex.Match(File.ReadAllText(Environment.GetEnvironmentVariable("DRAVOTEC_MAIL_LOG")),
-                "To: " + Regex.Escape(Email) + "[^$]*?: (\\d{5})\\s")).Success));
+            for (int tap = 1; tap <= taps; tap++)
+            {
+                if (tap > 1)
+                    Host.Back();
+                Host.Tap("RegistrationButton");
+                Assert.Equal("MailAccess", PageName);
+            }
+            MatchCollection codes = null;
+            Assert.True(Host.WaitFor(() => (codes = Regex.Matches(File.ReadAllText(Environment.GetEnvironmentVariable("DRAVOTEC_MAIL_LOG")),
+                "To: " + Regex.Escape(Email) + "[^$]*?: (\\d{5})\\s")).Count == taps));
             Host.Type("FieldToMailCode", "00000");
             Assert.Equal("MailAccess", PageName);
-            Host.Type("FieldToMailCode", code.Groups[1].Value);
+            Host.Type("FieldToMailCode", codes[taps - 1].Groups[1].Value);
         }
 
         [Fact]
         public void Registration_TheMailedCodeCreatesTheUser()
         {
             OpenRegistration();
-            RegisterWithTheMailedCode();
+            RegisterWithTheMailedCode(2);
 
             Assert.Equal("Аккаунт был создан", AnswerAlert());
+            Assert.Empty(Host.Alerts);
             Assert.Equal("AccountEntrance", PageName);
             Assert.Empty(Host.Errors);
             Assert.Equal("Иван Иванов Иванович " + Password, Column("Name") + " " + Column("Surname") + " " + Column("MiddleName") + " " + Column("Password"));
