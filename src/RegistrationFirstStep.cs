@@ -141,7 +141,7 @@ namespace DravoTec
                     Application.Current.MainPage = new DravoTec.Pages.AccountEntrance();
                 }
                     }
-                    catch
+                    catch (MySqlException ex) when (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
                     {
                         Error_2();
                     }
