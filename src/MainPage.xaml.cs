@@ -52,7 +52,7 @@ namespace DravoTec
                     {
                         object Name = reader.GetValue(1);
                         object Famile = reader.GetValue(2);
-                        object Lastname = reader.GetValue(3);
+                        object MiddleName = reader.GetValue(3);
                         object SuccessLabelLocal = reader.GetValue(7);
                         object SuccessLabelSPayLocal = reader.GetValue(11);
                         object ManualsIsReadLocalReader = reader.GetValue(8);
@@ -60,7 +60,7 @@ namespace DravoTec
                         object ExamListWithEventsReader = reader.GetValue(12);
                         object StatisticStudentNames = reader.GetValue(13);
                         NameLocal =
-                            Convert.ToString(Famile?.ToString() + " " + Name?.ToString() + " " + Lastname?.ToString());
+                            Famile?.ToString() + " " + Name?.ToString() + " " + MiddleName?.ToString();
                         ManualsIsReadLocal = Convert.ToString(ManualsIsReadLocalReader);
 
                         ExamListLocal = Convert.ToString(ExamListReader);

@@ -93,8 +93,8 @@ namespace DravoTec.Pages
                     while (mySqlData.Read())
                     {
                         mySqlData.GetValue(0);
-                        var lastName = mySqlData.GetValue(1);
-                        var firstName = mySqlData.GetValue(2);
+                        var firstName = mySqlData.GetValue(1);
+                        var lastName = mySqlData.GetValue(2);
                         var fatherName = mySqlData.GetValue(3);
                         var passwordUser = mySqlData.GetValue(4);
                         var emailUser = mySqlData.GetValue(5);
@@ -108,7 +108,7 @@ namespace DravoTec.Pages
                         var path2 = mySqlData.GetValue(13);
 
                         ManualsIsReadString = Convert.ToString(IsReadManualString);
-                        mfullName = Convert.ToString(firstName + " " + lastName + " " + fatherName);
+                        mfullName = lastName + " " + firstName + " " + fatherName;
                         memail = Convert.ToString(emailUser);
                         mpassword = Convert.ToString(passwordUser);
                         buy = Convert.ToBoolean(buyC);
