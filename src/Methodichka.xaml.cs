@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using MySqlConnector;
-using System.Data;
 using Xamarin.Essentials;
 using DravoTec.WorkWithAppData;
 using DravoTec.Data;
@@ -216,8 +215,6 @@ namespace DravoTec
                 string Password = IsolatedStorageWork.LoadDataFromStorage("Password");
 
                 DB DBObject = new DB();
-
-                DataTable table = new DataTable();
 
                 MySqlCommand command = new MySqlCommand("UPDATE `users` SET `ReadTheManuals` = @ManualString WHERE `Email` = @DBEmail AND `Password` = @DBPassword", DBObject.getConnection());
 

@@ -104,8 +104,6 @@ namespace DravoTec
             {
                 Data.DB db = new Data.DB();
 
-                System.Data.DataTable table = new System.Data.DataTable();
-
                 MySqlCommand command = new MySqlCommand("INSERT INTO `users` (`Name`, `Surname`, `MiddleName`, `Email`, `Password`) " +
                 "VALUES (@DBName, @DBSurName, @DBMiddleName, @DBEmail, @DBPassword);",
                 db.getConnection());
