@@ -131,7 +131,7 @@ namespace DravoTec
                                     Application.Current.Properties.Add("ManualsIsReadString", ManualsIsReadString);
                                 }catch(Exception ex)
                                 {
-                                    Error_1(ex.Message);
+                                    ShowError(ex.Message);
                                 }
                             }
 
@@ -141,14 +141,14 @@ namespace DravoTec
                     }
                     catch (MySqlException ex) when (ex.ErrorCode == MySqlErrorCode.DuplicateKeyEntry)
                     {
-                        Error_2();
+                        EmailAlreadyExists();
                     }
 
                 db.closeConnection();
             }
             catch
             {
-                Error_3();
+                SomethingWentWrong();
             }
 
                 }
@@ -175,15 +175,15 @@ namespace DravoTec
         {
             await DisplayAlert("Внимание", "Аккаунт был создан", "ок");
         }
-        async void Error_1(string Message)
+        async void ShowError(string Message)
         {
             await DisplayAlert("Ошибка", Message, "ок");
         }
-        async void Error_2()
+        async void EmailAlreadyExists()
         {
             await DisplayAlert("Внимание,", "Проверьте правильность введённой электронной почты, такая почта уже существует", "ок");
         }
-        async void Error_3()
+        async void SomethingWentWrong()
         {
             await DisplayAlert("Внимание!", "Что-то пошло не так...", "ок");
         }
