@@ -27,8 +27,7 @@ namespace DravoTec
 
             NavigationPage.SetHasNavigationBar(this, false);
 
-            object StoredReadingProgress = "";
-            if (!Application.Current.Properties.TryGetValue("ReadingProgress", out StoredReadingProgress))
+            if (!Application.Current.Properties.ContainsKey("ReadingProgress"))
             {
                 Application.Current.Properties.Remove("ReadingProgress");
                 Application.Current.Properties.Add("ReadingProgress", ReadingProgress);
@@ -50,8 +49,6 @@ namespace DravoTec
             Chapter_15.Clicked += Chapter_15_Clicked;
             Chapter_16.Clicked += Chapter_16_Clicked;
             Chapter_17.Clicked += Chapter_17_Clicked;
-
-            _ = (string)Application.Current.Properties["ExamList"] != "000000000000000000000000000000";
             #endregion
         }
 
