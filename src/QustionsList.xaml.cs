@@ -12,7 +12,7 @@ namespace DravoTec
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class QustionsList : ContentPage
     {
-        Color GreenApp = (Color)ColorConverters.FromHex("#98E424");
+        Color GreenApp = ColorConverters.FromHex("#98E424");
         /// <summary>
         /// Slot i holds the chosen option for question i + 1, and 0 means unanswered. The length of
         /// 30 matches the button count and the reset string.
@@ -43,8 +43,7 @@ namespace DravoTec
             var Answers_dok = (string)Application.Current.Properties["ExamList"]; //Получение строки ответов из Properties
             for (int i = 0; i < Answers.Length; i++)
             {
-                string temp = Convert.ToString(Answers_dok[i]);
-                Answers[i] = Convert.ToInt32(temp); //Создание массива ответов из строки
+                Answers[i] = Convert.ToInt32(Convert.ToString(Answers_dok[i])); //Создание массива ответов из строки
 
                 // A single non-zero slot is enough to treat the test as already taken.
                 if(Answers[i] != 0) //Были ли ответы вообще
@@ -475,12 +474,8 @@ namespace DravoTec
                 {
                     // Properties.Add throws on a duplicate key, so any previous score is removed
                     // before the new one is added.
-                    if(Application.Current.Properties.TryGetValue("NumberOfRightAnswer", out object NumberOfRightAnswer_dok))
-                    {
-                        Application.Current.Properties.Remove("NumberOfRightAnswer");
-                    }
-                    NumberOfRightAnswer_dok = ScoreOfRightAnswers;
-                    Application.Current.Properties.Add("NumberOfRightAnswer", NumberOfRightAnswer_dok);
+                    Application.Current.Properties.Remove("NumberOfRightAnswer");
+                    Application.Current.Properties.Add("NumberOfRightAnswer", ScoreOfRightAnswers);
                     // SendQustionToDB is async void and is not awaited. Because SendAnswers runs
                     // before its first await, the save finishes before navigation unless it
                     // throws. If it throws, the alert is shown and the result page is pushed
