@@ -31,14 +31,12 @@ namespace DravoTec
 			MyDocuments.Clicked += MyDocumentsClick;
 			Test.Clicked += TestClicked;
 			OnAppearing();
-			object t = "";
 
 			// This seeds an eight-flag array when the key is missing, so the cast below always
 			// finds a value. Any other stored type makes the cast throw.
-			if (!Application.Current.Properties.TryGetValue("ProgressOfTeaching", out t))
+			if (!Application.Current.Properties.ContainsKey("ProgressOfTeaching"))
 			{
-				t = new bool[8];
-				Application.Current.Properties.Add("ProgressOfTeaching", t);
+				Application.Current.Properties.Add("ProgressOfTeaching", new bool[8]);
 			}
 
 			gBoolProgressOfTeaching = (bool[])Application.Current.Properties["ProgressOfTeaching"];
