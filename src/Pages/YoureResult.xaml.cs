@@ -28,10 +28,10 @@ namespace DravoTec.Pages
             {
                 Verdict.Text = "Вы сдали!";
             }
-            // The division is done on integers before the conversion to double, so the percentage
-            // is cut down to a whole number: 22 right gives 2200/30 = 73, not 73.33.
-            var numberOfAnswers = Convert.ToDouble(answers * 100 / 30);
-            PrecentsOfProgress.Text = "Процент правильных ответов: " + Convert.ToString(numberOfAnswers) + "%";
+            // The division is done on integers, so the percentage is cut down to a whole number:
+            // 22 right gives 2200/30 = 73, not 73.33.
+            var percentOfRightAnswers = answers * 100 / 30;
+            PrecentsOfProgress.Text = "Процент правильных ответов: " + Convert.ToString(percentOfRightAnswers) + "%";
             okButton.Clicked += okButton_Click;
         }
         [Obsolete]
