@@ -50,8 +50,7 @@ namespace DravoTec.Pages
         {
             try
             {
-                var url = $"https://web.whatsapp.com/send?phone=+70000000000";
-                Device.OpenUri(new Uri(url));
+                Device.OpenUri(new Uri("https://web.whatsapp.com/send?phone=+70000000000"));
             }
             catch (Exception ex)
             {
